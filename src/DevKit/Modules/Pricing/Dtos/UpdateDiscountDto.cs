@@ -1,0 +1,6 @@
+namespace SeldeLia.DevKit.Pricing.Dtos
+{
+    public class UpdateDiscountDto : CreateDiscountDto
+    {
+    }
+}

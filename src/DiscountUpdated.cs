@@ -1,0 +1,10 @@
+using SeldeLia.DevKit.Domain.Events;
+using MediatR;
+
+namespace SeldeLia.DevKit.Pricing.Domain.Discounts
+{
+    public record DiscountUpdated(
+        string DiscountId,
+        string Name,
+        DiscountType Type) : IDomainEvent, INotification;
+}

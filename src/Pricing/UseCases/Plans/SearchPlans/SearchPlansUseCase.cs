@@ -1,0 +1,77 @@
+using AutoMapper;
+using SeldeLia.DevKit.Application.Queries;
+using SeldeLia.DevKit.Contracts.Dtos;
+using SeldeLia.DevKit.Contracts.Services;
+using SeldeLia.DevKit.Pricing.Dtos;
+using MediatR;
+using Microsoft.Extensions.Logging;
+using SeldeLia.DevKit.Core.Extensions;
+using SeldeLia.DevKit.Domain.Services;
+using SeldeLia.DevKit.Pricing.Domain.Categories;
+using SeldeLia.DevKit.Pricing.Domain.Discounts;
+using SeldeLia.DevKit.Pricing.Domain.Plans;
+using SeldeLia.DevKit.Pricing.Exceptions;
+
+namespace SeldeLia.DevKit.Pricing.UseCases.Plans.SearchPlans;
+
+internal class SearchPlansUseCase : BaseQueryHandler, IRequestHandler<SearchPlansRequest,SearchOutputDto<GetPlanDto>>
+{
+    private readonly IPlanRepository _planRepository;
+    private readonly IOrderAccessorService _orderAccessorService;
+    private readonly IDiscountRepository _discountRepository;
+    private readonly IPlanCategoryRepository _planCategoryRepository;
+    private readonly ICulture _culture;
+
+    public SearchPlansUseCase(IPlanRepository planRepository, IMapper mapper, ILogger<SearchPlansUseCase> logger, IOrderAccessorService orderAccessorService, IDiscountRepository discountRepository, IPlanCategoryRepository planCategoryRepository, ICulture culture) : base(mapper, logger)
+    {
+        _planRepository = planRepository;
+        _orderAccessorService = orderAccessorService;
+        _discountRepository = discountRepository;
+        _planCategoryRepository = planCategoryRepository;
+        _culture = culture;
+    }
+
+    public async Task<SearchOutputDto<GetPlanDto>> Handle(SearchPlansRequest request, CancellationToken cancellationToken)
+    {
+        var plansDto = new List<GetPlanDto>();
+        var plans = await _planRepository.SearchAsync(request.Term, request.DiscountId, request.CategoryId,request.BillingCycle,
+            request.Status, request.PageNumber, request.RecordsPerPage, request.SortOrder, request.FromDateTime, request.ToDateTime);
+        var totalRecords = await _planRepository.CountAsync(request.Term, request.DiscountId,request.CategoryId, request.BillingCycle, request.Status, request.FromDateTime, request.ToDateTime);
+        
+        foreach (var plan in plans)
+        {
+            var planDto = _mapper.Map<GetPlanDto>(plan);
+            var planCategory = await _planCategoryRepository.GetByIdAsync(plan.CategoryId);
+            if (planCategory == null) throw PricingExceptions.PlanCategoryNotFound(plan.CategoryId);
+            planDto.CategoryDisplayName = planCategory.DisplayName;
+            planDto.CategorySystemName = planCategory.SystemName;
+            planDto.Type = planCategory.GetPlanType();
+            planDto.OrdersCount = await _orderAccessorService.PaidOrdersCountByPlanId(plan.Id);
+           
+            await ApplyDiscount(plan,planDto);
+            SetEffectivePrices(plan, planDto);
+            
+            plansDto.Add(planDto);
+        }
+        
+        return new SearchOutputDto<GetPlanDto>{TotalRecords = totalRecords, Items = plansDto};
+    }
+
+    private void SetEffectivePrices(Plan plan, GetPlanDto planDto)
+    {
+        planDto.EffectiveOneTimePrice = plan.GetEffectiveOneTimePrice(planDto.DiscountedOneTimePrice,_culture);
+        planDto.EffectiveRecurringPrice = plan.GetEffectiveRecurringPrice(planDto.DiscountedRecurringPrice,_culture);
+        planDto.FirstOrderPrice = plan.GetFirstOrderPrice(planDto.EffectiveOneTimePrice,planDto.EffectiveRecurringPrice);
+    }
+
+    private async Task ApplyDiscount(Plan plan, GetPlanDto planDto)
+    {
+        if (planDto.DiscountId.IsNullOrEmptyOrWhiteSpace()) return;
+        var discount = await _discountRepository.GetByIdAsync(planDto.DiscountId!);
+        if (discount == null) return;
+
+        planDto.DiscountState = discount.GetDiscountState();
+        planDto.DiscountedOneTimePrice = plan.GetDiscountedOneTimePrice(discount,_culture);
+        planDto.DiscountedRecurringPrice = plan.GetDiscountedRecurringPrice(discount,_culture);
+    }
+}
