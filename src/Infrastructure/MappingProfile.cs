@@ -1,4 +1,5 @@
 using AutoMapper;
+using SeldeLia.DevKit.Contracts.Domain;
 using SeldeLia.DevKit.Contracts.Dtos;
 using SeldeLia.DevKit.Pricing.Domain.Categories;
 using SeldeLia.DevKit.Pricing.Domain.Discounts;
@@ -20,8 +21,8 @@ namespace SeldeLia.DevKit.Pricing.Infrastructure
             CreateMap<PlanCategory, GetPlanCategoryDto>();
             CreateMap<PlanCategory, GetPlanCategoryListItemDto>();
             CreateMap<GetPlanDto, GetPlanContractDto>()
-                .ForMember(dest => dest.IsSubscriptionPlan, opt => opt.MapFrom(src => src.Type != PlanCategoryType.Product))
-                .ForMember(dest => dest.IsProductPlan, opt => opt.MapFrom(src => src.Type == PlanCategoryType.Product));
+                .ForMember(dest => dest.IsSubscriptionPlan, opt => opt.MapFrom(src => src.Type != PlanType.Product))
+                .ForMember(dest => dest.IsProductPlan, opt => opt.MapFrom(src => src.Type == PlanType.Product));
 
             CreateMap<Discount, GetDiscountDto>()
                 .ForMember(dest => dest.State, opt => opt.MapFrom(src => src.GetDiscountState()));

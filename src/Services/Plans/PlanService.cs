@@ -1,7 +1,6 @@
 using SeldeLia.DevKit.Application.Services;
 using SeldeLia.DevKit.Contracts.Dtos;
 using SeldeLia.DevKit.Core.Helpers;
-using SeldeLia.DevKit.Pricing.Domain.Plans.CollectionFilters;
 using SeldeLia.DevKit.Pricing.Dtos;
 using SeldeLia.DevKit.Pricing.UseCases.Plans.CreatePlan;
 using SeldeLia.DevKit.Pricing.UseCases.Plans.GetActivePlans;

@@ -43,7 +43,7 @@ namespace SeldeLia.DevKit.Pricing.Infrastructure
                 return;
 
             var discountRepository = serviceScope.ServiceProvider.GetService<IDiscountRepository>();
-            var discount = Discount.Create(repository: discountRepository,
+            var discount = Discount.Create(discountRepository: discountRepository,
                             name: "Sample Discount",
                             type: DiscountType.Percentage,
                             firstCycleValue: 10,

@@ -1,0 +1,6 @@
+namespace SeldeLia.DevKit.Contracts.Dtos;
+
+public class GetEntityDto
+{
+    public string Id { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace SeldeLia.DevKit.Contracts.Dtos;
+
+public class TimestampDto
+{
+    public DateTime DateTime { get; set; }
+}

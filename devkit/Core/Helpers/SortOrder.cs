@@ -1,0 +1,7 @@
+namespace SeldeLia.DevKit.Core.Helpers;
+
+public enum SortOrder
+{
+    Ascending = 0,
+    Descending = 1
+}

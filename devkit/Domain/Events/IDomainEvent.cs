@@ -1,0 +1,7 @@
+using MediatR;
+
+namespace SeldeLia.DevKit.Domain.Events;
+
+public interface IDomainEvent : INotification
+{
+}

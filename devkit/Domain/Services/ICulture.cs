@@ -1,0 +1,7 @@
+namespace SeldeLia.DevKit.Domain.Services;
+
+public interface ICulture
+{
+    string GetCurrentCultureName();
+    string GetDefaultCultureName();
+}

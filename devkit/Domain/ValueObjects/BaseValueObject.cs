@@ -1,0 +1,6 @@
+namespace SeldeLia.DevKit.Domain.ValueObjects;
+
+public abstract record BaseValueObject
+{
+    protected abstract void CheckPolicies();
+}
