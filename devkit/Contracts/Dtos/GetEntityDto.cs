@@ -2,5 +2,5 @@ namespace SeldeLia.DevKit.Contracts.Dtos;
 
 public class GetEntityDto
 {
-    public string Id { get; set; }
+    public string Id { get; set; } = string.Empty;
 }

@@ -2,7 +2,7 @@ namespace SeldeLia.DevKit.Contracts.Dtos;
 
 public class GetPlanCategoryListItemDto : GetEntityDto
 {
-    public string SystemName { get; set; }
+    public string SystemName { get; set; } = string.Empty;
 
-    public string DisplayName { get; set; }
+    public string DisplayName { get; set; } = string.Empty;
 }

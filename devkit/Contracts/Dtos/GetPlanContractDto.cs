@@ -7,9 +7,9 @@ namespace SeldeLia.DevKit.Contracts.Dtos;
 /// </summary>
 public class GetPlanContractDto : GetEntityDto
 {
-    public string SystemName { get; set; }
+    public string SystemName { get; set; } = string.Empty;
 
-    public string DisplayName { get; set; }
+    public string DisplayName { get; set; } = string.Empty;
 
     public string? CategoryId { get; set; }
 

@@ -4,9 +4,9 @@ namespace SeldeLia.DevKit.Contracts.Dtos;
 
 public class GetPlanListItemDto : GetEntityDto
 {
-    public string DisplayName { get; set; }
+    public string DisplayName { get; set; } = string.Empty;
 
-    public string CategoryId { get; set; }
+    public string CategoryId { get; set; } = string.Empty;
 
     public PlanType Type { get; set; }
 }

@@ -1,5 +1,4 @@
 using MongoDB.Driver;
-using SeldeLia.DevKit.Application.Exceptions;
 using SeldeLia.DevKit.Core.Exceptions;
 using SeldeLia.DevKit.Core.Resources;
 using SeldeLia.DevKit.Domain.Entities;

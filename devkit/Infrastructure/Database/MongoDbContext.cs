@@ -14,13 +14,13 @@ public abstract class MongoDbContext
     static MongoDbContext()
     {
         ConventionRegistry.Register("SeldeLia.DevKit",
-            new ConventionPack { new IgnoreExtraElementsConvention(true), new UninitializedCreatorConvention() },
+            new ConventionPack { new UninitializedCreatorConvention() },
             _ => true);
     }
 
     protected MongoDbContext(MongoDbSettings mongoDbSettings, string collectionPrefix)
     {
-        Database = new MongoClient(mongoDbSettings.ConnectionString).GetDatabase(mongoDbSettings.DatabaseName);
+        var database = new MongoClient(mongoDbSettings.ConnectionString).GetDatabase(mongoDbSettings.DatabaseName);
 
         var collections = GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
            .Where(p => p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(IMongoCollection<>));
@@ -29,13 +29,11 @@ public abstract class MongoDbContext
         {
             var getCollection = typeof(IMongoDatabase).GetMethod(nameof(IMongoDatabase.GetCollection))!
                .MakeGenericMethod(property.PropertyType.GetGenericArguments()[0]);
-            property.SetValue(this, getCollection.Invoke(Database, [collectionPrefix + property.Name, null]));
+            property.SetValue(this, getCollection.Invoke(database, [collectionPrefix + property.Name, null]));
         }
 
         CreateIndexes();
     }
-
-    protected IMongoDatabase Database { get; }
 
     protected abstract void CreateIndexes();
 
