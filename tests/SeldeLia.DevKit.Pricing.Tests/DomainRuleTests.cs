@@ -93,17 +93,12 @@ public class DomainRuleTests(MongoServerFixture fixture)
                 SystemName = "pro", DisplayName = "Forfait pro", CategoryId = category, BillingCycle = BillingCycle.Monthly,
                 RecurringPrice = 45, GracePeriodDays = 3, Level = 1
             })).IsSuccess);
-            Assert.Equal(("Forfait pro", 45m), ((await plans.GetPlan(id)).Value!.DisplayName, (await plans.GetPlan(id)).Value!.RecurringPrice!.Value));
-        }
-        finally
-        {
-            CultureInfo.CurrentUICulture = uiCulture;
-        }
+            var french = (await plans.GetPlan(id)).Value!;
+            Assert.Equal(("Forfait pro", 45m), (french.DisplayName, french.RecurringPrice!.Value));
 
-        CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo("en-US");
-        try
-        {
-            Assert.Equal(("pro plan", 40m), ((await plans.GetPlan(id)).Value!.DisplayName, (await plans.GetPlan(id)).Value!.RecurringPrice!.Value));
+            CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo("en-US");
+            var english = (await plans.GetPlan(id)).Value!;
+            Assert.Equal(("pro plan", 40m), (english.DisplayName, english.RecurringPrice!.Value));
         }
         finally
         {

@@ -86,7 +86,8 @@ public class JobTests(MongoServerFixture fixture)
             Name = update.Name, Type = update.Type, FirstCycleValue = 25, SubsequentCycleValue = 25,
             StartDateTime = update.StartDateTime, EndDateTime = update.EndDateTime
         })).IsSuccess);
-        Assert.Equal(("Spring Sale", 25m), ((await discounts.GetDiscount(id)).Value!.Name, (await discounts.GetDiscount(id)).Value!.FirstCycleValue));
+        var updated = (await discounts.GetDiscount(id)).Value!;
+        Assert.Equal(("Spring Sale", 25m), (updated.Name, updated.FirstCycleValue));
 
         var found = (await discounts.SearchDiscounts(new SearchDiscountsInputDto { Term = "sale", Type = DiscountType.Percentage })).Value!;
         Assert.Equal((1L, id), (found.TotalRecords, Assert.Single(found.Items).Id));
