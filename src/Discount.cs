@@ -95,7 +95,7 @@ namespace SeldeLia.DevKit.Pricing.Domain.Discounts
             return Type switch
             {
                 DiscountType.Percentage => price - (price * (cycleValue / 100M)),
-                DiscountType.FixedAmount => price - cycleValue,
+                DiscountType.FixedAmount => Math.Max(price - cycleValue, 0),
                 _ => price
             };
         }

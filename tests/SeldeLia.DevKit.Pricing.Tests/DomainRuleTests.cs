@@ -44,6 +44,8 @@ public class DomainRuleTests(MongoServerFixture fixture)
 
         var fixedAmount = await PlanWith(Discount("Five off", DiscountType.FixedAmount, 5), 1);
         Assert.Equal((DiscountState.Active, 35m, 0m, 0m), (fixedAmount.DiscountState, fixedAmount.EffectiveRecurringPrice!.Value, fixedAmount.DiscountedOneTimePrice!.Value, fixedAmount.FirstOrderPrice));
+        var moreThanThePrice = await PlanWith(Discount("Fifty off", DiscountType.FixedAmount, 50), 4);
+        Assert.Equal(0m, moreThanThePrice.DiscountedRecurringPrice!.Value);
         var notYet = await PlanWith(queued, 2);
         Assert.Equal((DiscountState.Queued, 40m), (notYet.DiscountState, notYet.EffectiveRecurringPrice!.Value));
         var paused = await PlanWith(inactive, 3);

@@ -28,7 +28,7 @@ internal class UpdateDiscountRequest : BaseCommand
     [Required(ErrorMessageResourceName = nameof(CoreResource.Required), ErrorMessageResourceType = typeof(CoreResource))]
     public string Name { get; }
 
-    [Display(Name = "Discount_Name", ResourceType = typeof(PricingResource))]
+    [Display(Name = "Discount_Type", ResourceType = typeof(PricingResource))]
     public DiscountType Type { get; }
 
     [Display(Name = "Discount_FirstCycleValue", ResourceType = typeof(PricingResource))]

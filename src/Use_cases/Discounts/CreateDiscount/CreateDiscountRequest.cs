@@ -12,7 +12,7 @@ namespace SeldeLia.DevKit.Pricing.UseCases.Discounts.CreateDiscount
         [Required(ErrorMessageResourceName = nameof(CoreResource.Required), ErrorMessageResourceType = typeof(CoreResource))]
         public string Name { get; set; } = name;
 
-        [Display(Name = nameof(PricingResource.Discount_Name), ResourceType = typeof(PricingResource))]
+        [Display(Name = nameof(PricingResource.Discount_Type), ResourceType = typeof(PricingResource))]
         public DiscountType Type { get; set; } = type;
 
         [Display(Name = nameof(PricingResource.Discount_FirstCycleValue), ResourceType = typeof(PricingResource))]

@@ -18,7 +18,7 @@ namespace SeldeLia.DevKit.Pricing.Dtos
         [Required(ErrorMessageResourceName = "Required", ErrorMessageResourceType = typeof(CoreResource))]
         public string Name { get; set; }
 
-        [Display(Name = "Discount_Name", ResourceType = typeof(PricingResource))]
+        [Display(Name = "Discount_Type", ResourceType = typeof(PricingResource))]
         public DiscountType Type { get; set; }
 
         [Display(Name = "Discount_FirstCycleValue", ResourceType = typeof(PricingResource))]
