@@ -36,7 +36,7 @@ internal class GetActivePlansUseCase : BaseQueryHandler, IRequestHandler<GetActi
     {
         var categoryId = await GetCategoryId(request.CategorySystemName);
         var plansDto = new List<GetPlanDto>();
-        var plans = await _planRepository.GeActivePlans(categoryId);
+        var plans = await _planRepository.GetActivePlans(categoryId);
 
 
         foreach (var plan in plans)

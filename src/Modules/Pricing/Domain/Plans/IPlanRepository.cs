@@ -7,7 +7,7 @@ namespace SeldeLia.DevKit.Pricing.Domain.Plans;
 public interface IPlanRepository : IBaseAggregateRepository<Plan>
 {
     Task<Plan> GetBySystemName(string systemName);
-    Task<IEnumerable<Plan>> GeActivePlans(string categoryId = "");
+    Task<IEnumerable<Plan>> GetActivePlans(string categoryId = "");
     bool SystemNameIsUnique(string id, string systemName);
 
     Task<long> CountAsync(

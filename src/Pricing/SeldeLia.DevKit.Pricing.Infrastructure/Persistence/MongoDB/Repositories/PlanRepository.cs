@@ -32,7 +32,7 @@ internal class PlanRepository : MongoDbBaseAggregateRepository<Plan>, IPlanRepos
         return _plans.Find(filter).SingleOrDefaultAsync();
     }
 
-    public async Task<IEnumerable<Plan>> GeActivePlans(string categoryId)
+    public async Task<IEnumerable<Plan>> GetActivePlans(string categoryId)
     {
         var filter = Builders<Plan>.Filter.Eq(u => u.Status, PlanStatus.Active);
         if (!categoryId.IsNullOrEmptyOrWhiteSpace())
