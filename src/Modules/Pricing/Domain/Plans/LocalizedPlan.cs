@@ -15,8 +15,6 @@ public record LocalizedPlan : BaseValueObject
     public string Culture { get; private set; }
     public Dictionary<string, string> Attributes { get; private set; }
 
-    protected override Type EqualityContract => typeof(LocalizedPlan);
-
     public static LocalizedPlan Create(string displayName,
                                        string? description,
                                        string features,
