@@ -26,25 +26,25 @@ internal class SearchDiscountsUseCase : BaseQueryHandler, IRequestHandler<Search
 
     public async Task<SearchOutputDto<GetDiscountDto>> Handle(SearchDiscountsRequest request, CancellationToken cancellationToken)
     {
-        var discounts = (await _discountRepository.SearchAsync(request.Term, request.Type,
+        var discounts = await _discountRepository.SearchAsync(request.Term, request.Type,
                                                             request.PageNumber, request.RecordsPerPage,
                                                             request.SortOrder,
-                                                            request.FromDateTime, request.ToDateTime));
+                                                            request.FromDateTime, request.ToDateTime);
         var totalRecords = await _discountRepository.CountAsync(request.Term, request.Type, request.FromDateTime, request.ToDateTime);
 
-        var discountdto = _mapper.Map<IEnumerable<GetDiscountDto>>(discounts);
+        var discountsDto = _mapper.Map<IEnumerable<GetDiscountDto>>(discounts);
 
-        foreach (var discount in discountdto)
+        foreach (var discountDto in discountsDto)
         {
-            discount.OrdersCount = await _orderAccessorService.PaidOrdersCountByDiscountId(discount.Id);
-            discount.PlansCount = await _planRepository.CountByDiscountId(discount.Id);
+            discountDto.OrdersCount = await _orderAccessorService.PaidOrdersCountByDiscountId(discountDto.Id);
+            discountDto.PlansCount = await _planRepository.CountByDiscountId(discountDto.Id);
         }
 
 
         return new SearchOutputDto<GetDiscountDto>()
         {
             TotalRecords = totalRecords,
-            Items = discountdto
+            Items = discountsDto
         };
     }
 }
